@@ -64,4 +64,8 @@ public class Actions
         // Requires RequestInterstitial to have run first.
         interstitial.Show();
     }
+    public void showAppLovin()
+    {
+        AppLovin.ShowInterstitial();
+    }
 }

@@ -28,7 +28,7 @@ public class FlavourPouring : MonoBehaviour {
 		GameObject.Find("Item4").GetComponent<tk2dSprite>().SetSprite(GameManager.Instance.selectedFlavour+"_03");
 		GameObject.Find("bowlItem4").GetComponent<tk2dSprite>().SetSprite("inbowl ("+GameManager.Instance.selectedFlavour+")");
 		GameObject.Find("finalFlavour").GetComponent<tk2dSprite>().SetSprite(GameManager.Instance.selectedFlavour+"_03 1");
-		adsManager.Instance.showAdmobIntertitial();
+		Actions.Instance.showAdmobIntertitial();
 		
 	}
 	

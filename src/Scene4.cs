@@ -51,7 +51,7 @@ public class Scene4 : MonoBehaviour
 		}
 		Directory.CreateDirectory (folder);
 		frameCount = 0;
-		adsManager.Instance.showAppLovin ();
+		Actions.Instance.showAppLovin ();
 	}
 
 	/// <summary>
