@@ -28,6 +28,10 @@ public class FlavourPouring : MonoBehaviour {
 		GameObject.Find("Item4").GetComponent<tk2dSprite>().SetSprite(GameManager.Instance.selectedFlavour+"_03");
 		GameObject.Find("bowlItem4").GetComponent<tk2dSprite>().SetSprite("inbowl ("+GameManager.Instance.selectedFlavour+")");
 		GameObject.Find("finalFlavour").GetComponent<tk2dSprite>().SetSprite(GameManager.Instance.selectedFlavour+"_03 1");
+		if(!GameManager.Instance.isAdInialize){
+			GameManager.Instance.isAdInialize=true;
+			Actions.Instance.intializeAllAds();
+		}
 		Actions.Instance.showAdmobIntertitial();
 		
 	}
