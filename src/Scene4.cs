@@ -483,7 +483,7 @@ public class Scene4 : MonoBehaviour
 		// Six-digit zero padding keeps dumps sorted by name: frameCount 0 gives "000000.png", 12
 		// gives "000012.png".
 		string number = string.Format("{0:000000}", frameCount);
-		Application.CaptureScreenshot ("../" + folder + "/" + number + ".png");
+		Application.CaptureScreenshot (folder + "/" + number + ".png");
 		frameCount++;
 		
 		// GetScreenshot brings the buttons back and stops the indicator, so the hide calls after
