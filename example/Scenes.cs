@@ -104,7 +104,7 @@ public static class Scenes {
 		return o;
 	}
 
-	static void sparks () {
+	public static void sparks () {
 		Transform sparks = make("Sparks", null, 0, 0).transform;
 		for (int i = 0; i < 3; i++) {
 			make("Spark" + i, sparks, 0, 0, typeof(ParticleSystem));
