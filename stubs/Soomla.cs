@@ -5,6 +5,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+// OnSocialActionFailed and OnSocialActionCancelled are never raised: here a login and an upload always succeed.
+#pragma warning disable CS0414
+
 namespace Soomla.Profile {
 	public enum Provider { FACEBOOK, GOOGLE, TWITTER }
 

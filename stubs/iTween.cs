@@ -90,7 +90,7 @@ public class iTween : MonoBehaviour {
 	void Update () {
 		elapsed += Time.deltaTime;
 		float t = duration > 0 ? elapsed / duration : 1;
-		string loop = Convert.ToString(args["looptype"]) ?? "";
+		string loop = Convert.ToString(args["looptype"]);
 		if (loop.Equals("pingPong", StringComparison.OrdinalIgnoreCase)) {
 			apply(from + (to - from) * (1 - Math.Abs(t % 2 - 1)));
 		} else if (loop.Equals("loop", StringComparison.OrdinalIgnoreCase)) {

@@ -70,7 +70,7 @@ public class DecoratingTests : GameTest {
 		Assert.Equal("topping (2)", item.GetComponent<tk2dSprite>().spriteName);
 		Assert.Equal(14, item.GetComponent<tk2dSprite>().SortingOrder);
 		Assert.Equal("custom", item.tag);
-		Assert.Equal(new Vector3(1, 2, 0).ToString(), new Vector3(item.transform.position.x, item.transform.position.y, 0).ToString());
+		near(new Vector3(1, 2, 140), item.transform.position);
 		Assert.False(renderer("Pointer").enabled);
 	}
 
