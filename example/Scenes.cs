@@ -116,12 +116,23 @@ public static class Scenes {
 /// A player's hands: the mouse through the player loop, and the buttons as Unity's button calls them.
 /// </summary>
 public static class Player {
-	public static void tap (Vector3 world) {
+	/// <summary>
+	/// The pointer goes to the world point and the button down, for one frame.
+	/// </summary>
+	public static void hold (Vector3 world) {
 		PlayerLoop.pointer = Camera.main.WorldToScreenPoint(world);
 		PlayerLoop.Press();
 		PlayerLoop.RunFrame();
+	}
+
+	public static void letGo () {
 		PlayerLoop.Release();
 		PlayerLoop.RunFrame();
+	}
+
+	public static void tap (Vector3 world) {
+		hold(world);
+		letGo();
 	}
 
 	/// <summary>
@@ -129,15 +140,12 @@ public static class Player {
 	/// </summary>
 	public static void drag (GameObject obj, Vector3 by, int frames) {
 		Vector3 from = obj.transform.position;
-		PlayerLoop.pointer = Camera.main.WorldToScreenPoint(from);
-		PlayerLoop.Press();
-		PlayerLoop.RunFrame();
+		hold(from);
 		for (int i = 1; i <= frames; i++) {
 			PlayerLoop.pointer = Camera.main.WorldToScreenPoint(from + by * ((float)i / frames));
 			PlayerLoop.RunFrame();
 		}
-		PlayerLoop.Release();
-		PlayerLoop.RunFrame();
+		letGo();
 	}
 
 	/// <summary>

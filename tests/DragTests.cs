@@ -14,14 +14,12 @@ public class DragTests : GameTest {
 		drag.ActionMoveEvent += () => events.Add("move");
 		drag.ActionUpEvent += () => events.Add("up");
 
-		PlayerLoop.pointer = camera.WorldToScreenPoint(new Vector3(1.2f, 1.1f, 0));
-		PlayerLoop.Press();
-		PlayerLoop.RunFrame();
+		Player.hold(new Vector3(1.2f, 1.1f, 0));
 		Assert.Equal(250, box.GetComponent<MeshRenderer>().sortingOrder);
 		PlayerLoop.pointer = camera.WorldToScreenPoint(new Vector3(3.2f, -0.9f, 0));
 		PlayerLoop.RunFrame();
 		near(new Vector3(3, -1, 0), box.transform.position);
-		letGo();
+		Player.letGo();
 
 		near(new Vector3(1, 1, 0), box.transform.position);
 		Assert.Equal(3, box.GetComponent<MeshRenderer>().sortingOrder);
@@ -34,9 +32,9 @@ public class DragTests : GameTest {
 		GameObject box = Scenes.make("box", null, 0, 0, typeof(MeshRenderer), typeof(Drag));
 		iTween.MoveTo(box, iTween.Hash("x", 3f, "time", 1f));
 		PlayerLoop.Run(0.5f);
-		hold(box);
+		Player.hold(box.transform.position);
 		PlayerLoop.Run(1);
-		letGo();
+		Player.letGo();
 		PlayerLoop.Run(0.6f);
 		near(new Vector3(3, 0, 0), box.transform.position);
 	}
@@ -52,20 +50,20 @@ public class DragTests : GameTest {
 		GameObject jug = Scenes.make("WaterJug (1)", null, 2, 0, typeof(MeshRenderer), typeof(Drag));
 
 		GameManager.Instance.Arrcount = 5;
-		hold(tool2);
+		Player.hold(tool2.transform.position);
 		Assert.True(renderer("Pointer").enabled);
-		letGo();
+		Player.letGo();
 		Assert.False(renderer("Pointer").enabled);
-		hold(shape);
+		Player.hold(shape.transform.position);
 		Assert.True(renderer("PointerBake").enabled);
-		letGo();
+		Player.letGo();
 		Assert.False(renderer("PointerBake").enabled);
-		hold(jug);
+		Player.hold(jug.transform.position);
 		Assert.Equal(9, renderer("WaterJug (1)").sortingOrder);
-		letGo();
+		Player.letGo();
 		GameManager.Instance.Arrcount = 2;
-		hold(item411);
-		letGo();
+		Player.hold(item411.transform.position);
+		Player.letGo();
 		near(new Vector3(-0.65f, 0.9962176f, 0), item411.transform.localPosition);
 		Assert.Equal(2, renderer("Item411").sortingOrder);
 	}

@@ -42,17 +42,6 @@ public abstract class GameTest : IDisposable {
 		return find(name).GetComponent<Renderer>();
 	}
 
-	protected static void hold (GameObject obj) {
-		PlayerLoop.pointer = Camera.main.WorldToScreenPoint(obj.transform.position);
-		PlayerLoop.Press();
-		PlayerLoop.RunFrame();
-	}
-
-	protected static void letGo () {
-		PlayerLoop.Release();
-		PlayerLoop.RunFrame();
-	}
-
 	protected static void near (Vector3 expected, Vector3 actual) {
 		Vector3 d = expected - actual;
 		Assert.True(Math.Abs(d.x) < 0.01f && Math.Abs(d.y) < 0.01f && Math.Abs(d.z) < 0.01f, "expected " + expected + ", was " + actual);
