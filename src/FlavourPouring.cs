@@ -97,7 +97,7 @@ public class FlavourPouring : MonoBehaviour {
 	IEnumerator updateNextTool(float delay){
 		items [count].SetActive (false);
 		yield return new WaitForSeconds(delay);
-		if(count<items.Length){
+		if(count<items.Length-1){
 			
 			// With flavour 1 the count jumps from 4 to 6, so item 5 is never offered.
 			if(count == 4 && GameManager.Instance.selectedFlavour== 1) 

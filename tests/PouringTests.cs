@@ -66,6 +66,20 @@ public class PouringTests : GameTest {
 	}
 
 	[Fact]
+	public void theLastIngredientInTheSceneEndsTheRound () {
+		GameManager.Instance.selectedFlavour = 2;
+		game = Scenes.pouring();
+		game.items = game.items.Take(2).ToArray();
+		PlayerLoop.RunFrame();
+		drop(0);
+		PlayerLoop.Run(1.2f);
+		drop(1);
+		PlayerLoop.Run(0.1f);
+		Assert.Empty(Debug.errors);
+		Assert.False(game.items[1].activeSelf);
+	}
+
+	[Fact]
 	public void onlyTheFirstIngredientWaitsForItsAnimation () {
 		start(2);
 		drop(0);
