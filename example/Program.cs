@@ -11,7 +11,6 @@ public static class Program {
 	static void Main () {
 		string folder = Directory.CreateTempSubdirectory("candy-game-").FullName;
 		Directory.SetCurrentDirectory(folder);
-		Environment.SetEnvironmentVariable("TEMP", folder);
 		Console.WriteLine("The game's files go to " + folder);
 		// The menu screens, which are not part of this code, leave the player's choices here.
 		GameManager.Instance.selectedFlavour = 2;

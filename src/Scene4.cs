@@ -13,7 +13,7 @@ public class Scene4 : MonoBehaviour
 	private int countBaking,sceneno;
 	private bool isDialogueDisable,pizzaBakingStarted,isPizzaDone,isCheese,startEating,isCaptureStarted;
 	public GameObject bakingBg,scrollBar,sideorder,sideorderBtn,fbbtn,replaybtn,screenshotBtn,finalSceneEatBtn;
-	private int picCount,tempFileCount;
+	private int picCount;
 	private string sauceTypes="circle";
 	private int temp=1,tempSauce=1,tempShape=1,frameCount;
 	private float inc=0.5f;
@@ -469,7 +469,7 @@ public class Scene4 : MonoBehaviour
 			Soomla.Profile.SoomlaProfile.Login (Soomla.Profile.Provider.FACEBOOK);
 		} else {
 			// The buttons are hidden so they do not show in the uploaded screenshot.
-			// SocialActionFinished shows them again.
+			// SocialActionFinished, Failed or Cancelled shows them again.
 			fbbtn.SetActive(false);
 			screenshotBtn.SetActive(false);
 			finalSceneEatBtn.SetActive(false);
@@ -486,9 +486,8 @@ public class Scene4 : MonoBehaviour
 		Application.CaptureScreenshot (folder + "/" + number + ".png");
 		frameCount++;
 		
-		// GetScreenshot brings the buttons back and stops the indicator, so the hide calls after
-		// it leave the buttons hidden until the next capture finishes.
-		SaveScreenshot (Application.dataPath+"/screen2.png");
+		// The buttons stay out of the picture and the indicator runs until GetScreenshot, at the end
+		// of the frame, brings them back and stops it.
 		fbbtn.SetActive(false);
 		screenshotBtn.SetActive(false);
 		finalSceneEatBtn.SetActive(false);
@@ -496,7 +495,11 @@ public class Scene4 : MonoBehaviour
 		Handheld.SetActivityIndicatorStyle (AndroidActivityIndicatorStyle.InversedLarge);
 
 		Handheld.StartActivityIndicator ();
-		
+		StartCoroutine(saveScreenshotAtEndOfFrame (Application.dataPath+"/screen2.png"));
+	}
+	private IEnumerator saveScreenshotAtEndOfFrame(string filePath){
+		yield return new WaitForEndOfFrame ();
+		SaveScreenshot (filePath);
 	}
 	public void SaveScreenshot(string filePath)
 	{
@@ -510,24 +513,16 @@ public class Scene4 : MonoBehaviour
 	public Texture2D GetScreenshot(CaptureMethod method)
 	{
 		if (method == CaptureMethod.AppCapture_Synch) {
-			//save to temp cache
-			string temppath = Environment.GetEnvironmentVariable("TEMP") + "/DonutShop" + tempFileCount + ".png";
-			tempFileCount++;
-			Application.CaptureScreenshot (temppath);
-			//load file
-			WWW www = new WWW ("file://" + temppath.Replace (Path.DirectorySeparatorChar.ToString (), "/"));
+			// The screen is read as it stands, so this runs at the end of the frame, once it is drawn.
 			Texture2D newtex = new Texture2D (Screen.width, Screen.height, TextureFormat.RGB24, false);
 			
-			while (!www.isDone);
-			www.LoadImageIntoTexture (newtex);
+			newtex.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0);
 			Handheld.StopActivityIndicator ();
 			fbbtn.SetActive(true);
 			screenshotBtn.SetActive(true);
 			finalSceneEatBtn.SetActive(true);
 			replaybtn.SetActive(true);
 			StartCoroutine(openfolder());
-			//remove temp file
-			File.Delete (temppath);
 			
 			return newtex;
 			
@@ -551,6 +546,10 @@ public class Scene4 : MonoBehaviour
 	
 	private void SocialActionFailed(Soomla.Profile.Provider provider, Soomla.Profile.SocialActionType action, string debug, string debug2){
 		Debug.Log ("SocialActionFailed : " + debug + " & " + debug2);
+		fbbtn.SetActive(true);
+		screenshotBtn.SetActive(true);
+		finalSceneEatBtn.SetActive(true);
+		replaybtn.SetActive(true);
 	}
 	
 	private void SocialActionStarted(Soomla.Profile.Provider provider, Soomla.Profile.SocialActionType action, string debug){
@@ -559,6 +558,10 @@ public class Scene4 : MonoBehaviour
 	
 	private void SocialActionCancelled(Soomla.Profile.Provider provider, Soomla.Profile.SocialActionType action, string debug){
 		Debug.Log ("SocialActionCancelled : " + debug);
+		fbbtn.SetActive(true);
+		screenshotBtn.SetActive(true);
+		finalSceneEatBtn.SetActive(true);
+		replaybtn.SetActive(true);
 	}
 	
 	private void onLoginFinished(Soomla.Profile.UserProfile userProfileJson, string payload){

@@ -17,18 +17,11 @@ public static class PlayerLoop {
 	internal static readonly List<GameObject> scene = new List<GameObject>();
 	internal static readonly List<string> captures = new List<string>();
 	internal static int levelToLoad = -1;
-	internal static bool pressedThisFrame;
+	internal static bool pressedThisFrame, endOfFrame;
 	static readonly List<Coroutine> coroutines = new List<Coroutine>();
 	static int frameCount;
 	static bool pressing, releasing, held;
 	static GameObject pressedObject;
-
-	static PlayerLoop () {
-		// Windows always has TEMP; Scene4 builds a path from it.
-		if (Environment.GetEnvironmentVariable("TEMP") == null) {
-			Environment.SetEnvironmentVariable("TEMP", Path.GetTempPath().TrimEnd('/'));
-		}
-	}
 
 	/// <summary>
 	/// The mouse button goes down in the next frame.
@@ -51,7 +44,8 @@ public static class PlayerLoop {
 	}
 
 	/// <summary>
-	/// Start, the mouse's messages, Update, due coroutines, then the end of the frame's work.
+	/// Start, the mouse's messages, Update, due coroutines, then the end of the frame: coroutines waiting for
+	/// it, screenshots and a level load.
 	/// </summary>
 	public static void RunFrame () {
 		frameCount++;
@@ -70,10 +64,17 @@ public static class PlayerLoop {
 			}
 		}
 		foreach (Coroutine c in coroutines.ToArray()) {
-			if (frameCount >= c.frame && Time.time + 0.0001f >= c.time) {
+			if (!c.atEndOfFrame && frameCount >= c.frame && Time.time + 0.0001f >= c.time) {
 				step(c);
 			}
 		}
+		endOfFrame = true;
+		foreach (Coroutine c in coroutines.ToArray()) {
+			if (c.atEndOfFrame && frameCount >= c.frame) {
+				step(c);
+			}
+		}
+		endOfFrame = false;
 		foreach (string path in captures) {
 			capture(path);
 		}
@@ -149,8 +150,9 @@ public static class PlayerLoop {
 	}
 
 	/// <summary>
-	/// Runs a coroutine to its next yield: WaitForSeconds(t) resumes after t seconds of game time, anything
-	/// else in the next frame. One whose behaviour is gone or inactive is dropped.
+	/// Runs a coroutine to its next yield: WaitForSeconds(t) resumes after t seconds of game time,
+	/// WaitForEndOfFrame at the end of this frame, anything else in the next frame. One whose behaviour is
+	/// gone or inactive is dropped.
 	/// </summary>
 	internal static void step (Coroutine c) {
 		coroutines.Remove(c);
@@ -165,7 +167,8 @@ public static class PlayerLoop {
 		}
 		if (more && !c.stopped) {
 			WaitForSeconds wait = c.routine.Current as WaitForSeconds;
-			c.frame = frameCount + 1;
+			c.atEndOfFrame = c.routine.Current is WaitForEndOfFrame;
+			c.frame = frameCount + (c.atEndOfFrame && !endOfFrame ? 0 : 1);
 			c.time = Time.time + (wait == null ? 0 : wait.seconds);
 			coroutines.Add(c);
 		}

@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine's Application, Handheld (the device's activity indicator), Texture2D and WWW:
+// Stand-in for the Unity engine's Application, Handheld (the device's activity indicator) and Texture2D:
 // levels load and screenshots are written at the end of PlayerLoop's frame; a screenshot is a blank PNG of
-// the screen's size (nothing is drawn). PNG files are read and written with the BigGustave package. Not Unity.
+// the screen's size (nothing is drawn). PNG files are written with the BigGustave package. Not Unity.
 using System.Collections.Generic;
 using System.IO;
 using BigGustave;
@@ -76,46 +76,18 @@ namespace UnityEngine {
 			pixels = new byte[width * height * 4];
 		}
 
+		/// <summary>
+		/// The screen is blank, so its pixels stay blank. As in Unity, reading the screen outside the end of
+		/// the frame is an error.
+		/// </summary>
+		public void ReadPixels (Rect source, int destX, int destY) {
+			if (!PlayerLoop.endOfFrame) {
+				Debug.LogError("ReadPixels was called to read pixels from system frame buffer, while not inside drawing frame.");
+			}
+		}
+
 		public byte[] EncodeToPNG () {
 			return PngBuilder.FromBgra32Pixels(pixels, width, height, false).Save();
-		}
-
-		internal void load (Png png) {
-			resize(png.Width, png.Height);
-			for (int y = 0; y < height; y++) {
-				for (int x = 0; x < width; x++) {
-					Pixel p = png.GetPixel(x, y);
-					int i = (y * width + x) * 4;
-					pixels[i] = p.B;
-					pixels[i + 1] = p.G;
-					pixels[i + 2] = p.R;
-					pixels[i + 3] = p.A;
-				}
-			}
-		}
-	}
-
-	/// <summary>
-	/// file:// URLs only, done at once; a missing file gives an error, not an exception.
-	/// </summary>
-	public class WWW {
-		readonly byte[] bytes;
-		public string error { get; private set; }
-		public bool isDone { get { return true; } }
-
-		public WWW (string url) {
-			string path = url.StartsWith("file://") ? url.Substring("file://".Length) : url;
-			if (File.Exists(path)) {
-				bytes = File.ReadAllBytes(path);
-			} else {
-				error = "Couldn't open file " + path;
-			}
-		}
-
-		public void LoadImageIntoTexture (Texture2D tex) {
-			if (bytes != null) {
-				tex.load(Png.Open(bytes));
-			}
 		}
 	}
 }

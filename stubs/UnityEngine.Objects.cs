@@ -174,7 +174,7 @@ namespace UnityEngine {
 		internal readonly IEnumerator routine;
 		internal int frame;
 		internal float time;
-		internal bool stopped;
+		internal bool stopped, atEndOfFrame;
 
 		internal Coroutine (MonoBehaviour owner, IEnumerator routine) {
 			this.owner = owner;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's value types and small static classes (Vector3, Color, Bounds, Mathf,
-// Random, Debug, Input, Screen, Time, WaitForSeconds, RequireComponent). Not Unity.
+// Random, Debug, Input, Screen, Time, WaitForSeconds, WaitForEndOfFrame, Rect, RequireComponent). Not Unity.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -136,6 +136,17 @@ namespace UnityEngine {
 
 		public WaitForSeconds (float seconds) {
 			this.seconds = seconds;
+		}
+	}
+
+	public class WaitForEndOfFrame {
+	}
+
+	/// <summary>
+	/// A part of the screen; the screen is blank, so nothing reads it.
+	/// </summary>
+	public struct Rect {
+		public Rect (float x, float y, float width, float height) {
 		}
 	}
 

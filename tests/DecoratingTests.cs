@@ -162,13 +162,16 @@ public class DecoratingTests : GameTest {
 	[Fact]
 	public void capimageDumpsNumberedFramesAndSavesTheScreen () {
 		start();
-		Player.click(scene.capimage);
+		scene.capimage();
+		Assert.False(scene.fbbtn.activeSelf || scene.screenshotBtn.activeSelf || scene.finalSceneEatBtn.activeSelf || scene.replaybtn.activeSelf);
+		Assert.True(Handheld.activityIndicatorRunning);
+		PlayerLoop.RunFrame();
+		Assert.True(scene.fbbtn.activeSelf && scene.screenshotBtn.activeSelf && scene.finalSceneEatBtn.activeSelf && scene.replaybtn.activeSelf);
+		Assert.False(Handheld.activityIndicatorRunning);
 		Player.click(scene.capimage);
 		Assert.True(File.Exists("frame dumps/000000.png") && File.Exists("frame dumps/000001.png"));
 		Png png = Png.Open(File.ReadAllBytes(Application.dataPath + "/screen2.png"));
 		Assert.Equal(new[] { 1024, 768 }, new[] { png.Width, png.Height });
-		Assert.False(scene.fbbtn.activeSelf || scene.screenshotBtn.activeSelf || scene.finalSceneEatBtn.activeSelf || scene.replaybtn.activeSelf);
-		Assert.True(Handheld.activityIndicatorRunning);
 		Assert.Empty(Application.openedURLs);
 		PlayerLoop.Run(2);
 		Assert.Contains(Application.persistentDataPath, Application.openedURLs);
