@@ -67,10 +67,6 @@ namespace UnityEngine {
 		byte[] pixels;
 
 		public Texture2D (int width, int height, TextureFormat format, bool mipmap) {
-			resize(width, height);
-		}
-
-		void resize (int width, int height) {
 			this.width = width;
 			this.height = height;
 			pixels = new byte[width * height * 4];
