@@ -18,7 +18,7 @@ public class Drag : MonoBehaviour {
 	bool isWhisker=false;	
 	bool isBowlDone=false;
 	bool isBlenderDone=false;
-	int temp;
+	int initialSortingOrder;
 	bool isMain=false;
 	float value;
 	Vector3 curScreenPoint;
@@ -42,7 +42,7 @@ public class Drag : MonoBehaviour {
 		
 		// The old sorting order is stored so OnMouseUp can restore it after the object is lifted
 		// to 250 while held.
-		temp = gameObject.GetComponent<MeshRenderer>().sortingOrder;
+		initialSortingOrder = gameObject.GetComponent<MeshRenderer>().sortingOrder;
 		if(GameManager.Instance.Arrcount==5 && gameObject==GameObject.Find("Tool2")){
 			GameObject.Find("Pointer").GetComponent<MeshRenderer>().enabled=true;
 		}
@@ -144,7 +144,7 @@ public class Drag : MonoBehaviour {
 			GameObject.Find("Pointer").GetComponent<MeshRenderer>().enabled=false;
 		}
 		
-		gameObject.GetComponent<MeshRenderer>().sortingOrder=temp;
+		gameObject.GetComponent<MeshRenderer>().sortingOrder=initialSortingOrder;
 		
 		// At count 2 this item is placed at a fixed local spot with order 2, overriding the
 		// restore above.

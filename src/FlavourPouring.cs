@@ -76,7 +76,7 @@ public class FlavourPouring : MonoBehaviour {
 		
 	}
 	
-	void onAnimationCompleted(tk2dSpriteAnimator obj1, tk2dSpriteAnimationClip obj2){
+	void onAnimationCompleted(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip){
 		updateBowlMaterials();
 	}
 	
@@ -142,7 +142,7 @@ public class FlavourPouring : MonoBehaviour {
 		Destroy(obj.GetComponent<BoxCollider>());
 	}
 	
-	void blinking(GameObject obj1){
+	void blinking(GameObject obj){
 	}
 	
 	
@@ -171,8 +171,8 @@ public class FlavourPouring : MonoBehaviour {
 		StartCoroutine(updateNextTool(1.0f));
 	}
 	
-	void updatePointer(Vector3 pOS){
-		GameObject.Find("Pointer").transform.localPosition =  new Vector3(pOS.x,pOS.y,pOS.z);
+	void updatePointer(Vector3 position){
+		GameObject.Find("Pointer").transform.localPosition =  position;
 		
 		
 		

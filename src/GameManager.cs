@@ -36,12 +36,12 @@ public class GameManager
 		/// mid-flight and the object never reaches the far point. Needs StartCoroutine from a
 		/// MonoBehaviour, since this class is not one.
 		/// </summary>
-		public IEnumerator particleFunc(GameObject particlsysm)
+		public IEnumerator particleFunc(GameObject particles)
 		{
-			iTween.MoveTo(particlsysm,iTween.Hash("x",-1.91f,"y",-6.83f,"time",1f,"easeType","linear"));
+			iTween.MoveTo(particles,iTween.Hash("x",-1.91f,"y",-6.83f,"time",1f,"easeType","linear"));
 			yield return new WaitForSeconds(0.6f);
-			iTween.MoveTo(particlsysm,iTween.Hash("x",5.53f,"y",0.61f,"time",1f,"easeType","linear"));
+			iTween.MoveTo(particles,iTween.Hash("x",5.53f,"y",0.61f,"time",1f,"easeType","linear"));
 			yield return new WaitForSeconds(0.6f);
-			iTween.MoveTo(particlsysm,iTween.Hash("x",-1.91f,"y",-6.83f,"time",1f,"easeType","linear"));
+			iTween.MoveTo(particles,iTween.Hash("x",-1.91f,"y",-6.83f,"time",1f,"easeType","linear"));
 		}
 }

@@ -15,8 +15,8 @@ public class Scene4 : MonoBehaviour
 	public GameObject bakingBg,scrollBar,sideorder,sideorderBtn,fbbtn,replaybtn,screenshotBtn,finalSceneEatBtn;
 	private int picCount;
 	private string sauceTypes="circle";
-	private int temp=1,tempSauce=1,tempShape=1,frameCount;
-	private float inc=0.5f;
+	private int selectedItem=1,selectedSauce=1,selectedShape=1,frameCount;
+	private float shapeAlpha=0.5f;
 	private int count=1;
 	private string folder="frame dumps";
 	private float valueLick=1;
@@ -112,7 +112,7 @@ public class Scene4 : MonoBehaviour
 					GameObject go = new GameObject ("item" + count++);
 					go.AddComponent <tk2dSprite> ();
 					go.GetComponent <tk2dSprite> ().Collection = GameObject.Find ("Toppings").GetComponent<tk2dSprite> ().Collection;
-					go.GetComponent <tk2dSprite> ().SetSprite (dialgueCategory + temp + ")");
+					go.GetComponent <tk2dSprite> ().SetSprite (dialgueCategory + selectedItem + ")");
 					go.GetComponent <tk2dSprite> ().SortingOrder = 14;
 
 					go.tag = "custom";
@@ -222,31 +222,31 @@ public class Scene4 : MonoBehaviour
 		iTween.MoveTo(GameObject.Find("next"),iTween.Hash("y",-3.85f,"islocal",true,"easeType",iTween.EaseType.easeInOutBounce,"time",0.1f));
 		iTween.MoveTo(GameObject.Find("prev"),iTween.Hash("y",-3.85f,"islocal",true,"easeType",iTween.EaseType.easeInOutBounce,"time",0.1f));
 		thisAudio.Play();
-		temp = k;
+		selectedItem = k;
 		isDialogueDisable=true;
 		if(dialgueCategory=="stick"){
 			GameObject.Find("Stick").GetComponent<MeshRenderer>().enabled =true;
-			GameObject.Find("Stick").GetComponent<tk2dSprite>().SetSprite(dialgueCategory+temp);
+			GameObject.Find("Stick").GetComponent<tk2dSprite>().SetSprite(dialgueCategory+selectedItem);
 		}else if(dialgueCategory=="_03 1"){
 			GameObject.Find("Bowtie").GetComponent<MeshRenderer>().enabled =true;
-			GameObject.Find("Bowtie").GetComponent<tk2dSprite>().SetSprite((temp)+dialgueCategory);
+			GameObject.Find("Bowtie").GetComponent<tk2dSprite>().SetSprite(selectedItem+dialgueCategory);
 		}else if(dialgueCategory=="_033"){
 			GameObject.Find("Expression").GetComponent<MeshRenderer>().enabled =true;
-			GameObject.Find("Expression").GetComponent<tk2dSprite>().SetSprite((temp)+dialgueCategory);
+			GameObject.Find("Expression").GetComponent<tk2dSprite>().SetSprite(selectedItem+dialgueCategory);
 		}else if(dialgueCategory=="topping ("){
 			GameObject.Find("Pointer").GetComponent<MeshRenderer> ().enabled = true;
-			GameObject.Find("Toppings").GetComponent<tk2dSprite>().SetSprite(dialgueCategory+temp+")");
+			GameObject.Find("Toppings").GetComponent<tk2dSprite>().SetSprite(dialgueCategory+selectedItem+")");
 			GameObject.Find ("next").GetComponent<tk2dButton> ().enabled = true;
 			GameObject.Find ("next").GetComponent<MeshRenderer> ().enabled = true;
 		}else if(dialgueCategory=="bear ("){
 			GameObject.Find("ScreenBear").GetComponent<tk2dSprite>().color=new Color(1,1,1,1);
-			GameObject.Find("ScreenBear").GetComponent<tk2dSprite>().SetSprite("bear ("+temp+")");
+			GameObject.Find("ScreenBear").GetComponent<tk2dSprite>().SetSprite("bear ("+selectedItem+")");
 		}else if(dialgueCategory=="fruit"){
 			GameObject go = new GameObject ("custom" + count++);
 			go.transform.parent=GameObject.Find("CupCover").transform;
 			go.AddComponent <tk2dSprite> ();
 			go.GetComponent <tk2dSprite> ().Collection = GameObject.Find ("Flavour").GetComponent<tk2dSprite> ().Collection;
-			go.GetComponent <tk2dSprite> ().SetSprite ("fruit"+temp);
+			go.GetComponent <tk2dSprite> ().SetSprite ("fruit"+selectedItem);
 			go.GetComponent <tk2dSprite> ().SortingOrder = 17;
 
 			go.transform.localPosition = new Vector3 (.07f, 2.71f, 10);
@@ -258,7 +258,7 @@ public class Scene4 : MonoBehaviour
 			go.transform.parent=GameObject.Find("CupCover").transform;
 			go.AddComponent <tk2dSprite> ();
 			go.GetComponent <tk2dSprite> ().Collection = GameObject.Find ("Flavour").GetComponent<tk2dSprite> ().Collection;
-			go.GetComponent <tk2dSprite> ().SetSprite ("toppings"+temp);
+			go.GetComponent <tk2dSprite> ().SetSprite ("toppings"+selectedItem);
 			go.GetComponent <tk2dSprite> ().SortingOrder = 17;
 
 			go.transform.localPosition = new Vector3 (-0.1472752f,1.974844f, 10);
@@ -408,30 +408,30 @@ public class Scene4 : MonoBehaviour
 		if (isCheese) {
 			isCheese = false;
 			yield return new WaitForSeconds (0.7f);
-			GameObject[] go1 = GameObject.FindGameObjectsWithTag ("cheese");
-			foreach (GameObject enemy in go1) {
-				enemy.transform.localScale = new Vector3 (0, 0, 0);
-				enemy.GetComponent<tk2dSprite>().Collection = GameObject.Find("PizzaCheese").GetComponent<tk2dSprite>().Collection;
-				enemy.GetComponent<tk2dSprite>().SetSprite("meltedcheese_03");
-				iTween.ScaleTo(enemy, iTween.Hash("x",1f ,"y", 1f,"z",1f, "easeType", iTween.EaseType.linear, "time",2));
-				enemy.GetComponent<tk2dSprite>().SortingOrder=15;
+			GameObject[] cheeses = GameObject.FindGameObjectsWithTag ("cheese");
+			foreach (GameObject cheese in cheeses) {
+				cheese.transform.localScale = new Vector3 (0, 0, 0);
+				cheese.GetComponent<tk2dSprite>().Collection = GameObject.Find("PizzaCheese").GetComponent<tk2dSprite>().Collection;
+				cheese.GetComponent<tk2dSprite>().SetSprite("meltedcheese_03");
+				iTween.ScaleTo(cheese, iTween.Hash("x",1f ,"y", 1f,"z",1f, "easeType", iTween.EaseType.linear, "time",2));
+				cheese.GetComponent<tk2dSprite>().SortingOrder=15;
 			}
 		}
 			StartCoroutine (changeOpacity (0.01f));
 	}
 	/// <summary>
 	/// This coroutine reschedules itself with no exit, so it runs every 0.4 s until
-	/// StopAllCoroutines (crossBtn) or the object is destroyed. inc starts at 0.5: the first pass
-	/// sets alpha 0.51, then 0.61, 0.71 and so on, rising past 1.
+	/// StopAllCoroutines (crossBtn) or the object is destroyed. shapeAlpha starts at 0.5: the first
+	/// pass sets alpha 0.51, then 0.61, 0.71 and so on, rising past 1.
 	/// </summary>
 	private IEnumerator changeOpacity(float value){
-		inc+=value;
+		shapeAlpha+=value;
 		yield return new WaitForSeconds (0.4f);
 			GameObject.Find ("Mainbg").GetComponent<tk2dSprite> ().Collection = GameObject.Find("bakePizza").GetComponent<tk2dSprite>().Collection;
 			GameObject.Find ("PizzaShape").GetComponent<tk2dSprite> ().Collection = GameObject.Find("bakePizza").GetComponent<tk2dSprite>().Collection;
-				GameObject.Find ("PizzaShape").GetComponent<tk2dSprite> ().SetSprite ("shape" + tempShape + "1");
+				GameObject.Find ("PizzaShape").GetComponent<tk2dSprite> ().SetSprite ("shape" + selectedShape + "1");
 				GameObject.Find ("Mainbg").GetComponent<tk2dSprite> ().SetSprite ("bg");
-			GameObject.Find ("PizzaShape").GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, inc);
+			GameObject.Find ("PizzaShape").GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, shapeAlpha);
 			StartCoroutine (changeOpacity (0.1f));
 	}
 	public void replayBtnPressed(){
@@ -597,9 +597,9 @@ public class Scene4 : MonoBehaviour
 			obj.GetComponent<tk2dSprite>().color = new Color (1, 1, 1, valueLick);
 			// Every "custom" tagged item, such as the placed toppings, takes the same alpha as the
 			// object just licked.
-			GameObject[] go1 = GameObject.FindGameObjectsWithTag ("custom");
-			foreach (GameObject enemy in go1) {
-				enemy.GetComponent<tk2dSprite>().color = new Color (1, 1, 1, valueLick);
+			GameObject[] customItems = GameObject.FindGameObjectsWithTag ("custom");
+			foreach (GameObject item in customItems) {
+				item.GetComponent<tk2dSprite>().color = new Color (1, 1, 1, valueLick);
 			}
 		}
 	
