@@ -25,9 +25,7 @@ public class Drag : MonoBehaviour {
 	
 	void OnMouseDown () {
 		
-		initialPos.x = transform.position.x;
-		initialPos.y = transform.position.y;
-		initialPos.z = transform.position.z;
+		initialPos = transform.position;
 		
 		// screenPoint is never assigned, so its z is 0 and the pick point is projected at the
 		// camera's own depth; offset keeps the grab point under the pointer instead of jumping the
@@ -130,7 +128,7 @@ public class Drag : MonoBehaviour {
 	void OnMouseUp(){
 		
 		// Released objects always return to where the press began.
-		transform.position = new Vector3(initialPos.x,initialPos.y,initialPos.z);
+		transform.position = initialPos;
 	
 		iTween.Resume(gameObject);
 		
@@ -464,7 +462,7 @@ else
 			value+=inc;
 			
 			obj.GetComponent<tk2dSprite>().color=new Color(1f,1f,1f,value);	
-			GameObject.Find("bowlItem"+4).GetComponent<MeshRenderer>().enabled=false;		
+			GameObject.Find("bowlItem4").GetComponent<MeshRenderer>().enabled=false;		
 			
 			
 			if(value<2.5f && value>1.6f){

@@ -85,7 +85,7 @@ public class FlavourPouring : MonoBehaviour {
 		Debug.Log("count item"+count);
 		// Count 5 reuses bowlItem4.
 		if(count == 5){
-			bowlMaterials(GameObject.Find("bowlItem"+4));
+			bowlMaterials(GameObject.Find("bowlItem4"));
 		}
 		else{
 			bowlMaterials(GameObject.Find("bowlItem"+count));

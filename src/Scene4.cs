@@ -452,9 +452,9 @@ public class Scene4 : MonoBehaviour
 			Debug.Log("inside pic");
 			picCount++;
 			// Names run ScreenShot1.png, ScreenShot2.png and so on, one per press of the button.
-			string save_name = imageStr = "ScreenShot" + picCount + ".png";
-			Application.CaptureScreenshot (save_name);
-			if (!File.Exists (save_name)) {
+			imageStr = "ScreenShot" + picCount + ".png";
+			Application.CaptureScreenshot (imageStr);
+			if (!File.Exists (imageStr)) {
 				Handheld.SetActivityIndicatorStyle (AndroidActivityIndicatorStyle.InversedSmall);
 				Handheld.StartActivityIndicator ();
 			}
