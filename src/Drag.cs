@@ -52,7 +52,7 @@ public class Drag : MonoBehaviour {
 			gameObject.GetComponent<MeshRenderer>().sortingOrder=9;
 		}
 		if(gameObject==GameObject.Find("shapeInHand")){
-			GameObject.Find("PointerBake").GetComponent<MeshRenderer>().enabled=true;;
+			GameObject.Find("PointerBake").GetComponent<MeshRenderer>().enabled=true;
 		}
 		
 		// Pausing the object's tweens stops an iTween move from fighting the drag; OnMouseUp
@@ -152,7 +152,7 @@ public class Drag : MonoBehaviour {
 		}
 		
 		if(gameObject==GameObject.Find("shapeInHand")){
-			GameObject.Find("PointerBake").GetComponent<MeshRenderer>().enabled=false;;
+			GameObject.Find("PointerBake").GetComponent<MeshRenderer>().enabled=false;
 		}
 		
 	}
@@ -247,8 +247,8 @@ public class Drag : MonoBehaviour {
 			iTween.MoveTo(GameObject.Find("Item33 (2)"),iTween.Hash("x",-4.98f,"islocal",true));
 			GameObject.Find("onBtn").GetComponent<tk2dButton>().enabled=false;
 			GameObject.Find("toolsBG").SetActive(false);
-			GameObject.Find("ButtonsText").gameObject.transform.GetChild(1).GetComponent<MeshRenderer>().enabled=false;
-			GameObject.Find("ButtonsText").gameObject.transform.GetChild(0).GetComponent<MeshRenderer>().enabled=true;
+			GameObject.Find("ButtonsText").transform.GetChild(1).GetComponent<MeshRenderer>().enabled=false;
+			GameObject.Find("ButtonsText").transform.GetChild(0).GetComponent<MeshRenderer>().enabled=true;
 		}
 		// The next button is re-enabled on every call after completion, not only the first.
 		GameObject.Find("next").GetComponent<tk2dButton>().enabled=true;
@@ -306,7 +306,7 @@ public class Drag : MonoBehaviour {
 				
 				// The bowl moves right over 2 seconds, then changeTexturenComeBack brings it back
 				// and enableBurner follows; this chain runs once because of the flag.
-				iTween.MoveTo(GameObject.Find("bowl"),iTween.Hash("x",7.58f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete","changeTexturenComeBack","oncompletetarget",this.transform.gameObject));
+				iTween.MoveTo(GameObject.Find("bowl"),iTween.Hash("x",7.58f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete","changeTexturenComeBack","oncompletetarget",gameObject));
 				GameObject.Find("Item16").GetComponent<MeshRenderer>().enabled=false;
 			}
 			
@@ -315,14 +315,14 @@ public class Drag : MonoBehaviour {
 	}
 	void changeTexturenComeBack(){
 		GameObject.Find("bowlItem3").GetComponent<MeshRenderer>().enabled=false;
-		iTween.MoveTo(GameObject.Find("bowl"),iTween.Hash("x",1.376944f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete","enableBurner","oncompletetarget",this.transform.gameObject));
+		iTween.MoveTo(GameObject.Find("bowl"),iTween.Hash("x",1.376944f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete","enableBurner","oncompletetarget",gameObject));
 		
 	}
 	void enableBurner(){
 		GameObject.Find("burnerOn").GetComponent<MeshRenderer>().enabled=true;
-		iTween.MoveTo(GameObject.Find("Bg2 (2)"),iTween.Hash("x",4.650667f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete",string.Empty,"oncompletetarget",this.transform.gameObject));
-		iTween.MoveTo(GameObject.Find("Item7"),iTween.Hash("x",-1.097042f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete",string.Empty,"oncompletetarget",this.transform.gameObject));
-		iTween.MoveTo(GameObject.Find("Item8"),iTween.Hash("x",2.566892f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete",string.Empty,"oncompletetarget",this.transform.gameObject));
+		iTween.MoveTo(GameObject.Find("Bg2 (2)"),iTween.Hash("x",4.650667f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete",string.Empty,"oncompletetarget",gameObject));
+		iTween.MoveTo(GameObject.Find("Item7"),iTween.Hash("x",-1.097042f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete",string.Empty,"oncompletetarget",gameObject));
+		iTween.MoveTo(GameObject.Find("Item8"),iTween.Hash("x",2.566892f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete",string.Empty,"oncompletetarget",gameObject));
 		GameObject.Find("Scene1").SendMessage("updateNext");
 	}
 	
@@ -351,11 +351,11 @@ public class Drag : MonoBehaviour {
 			{
 				isWhisker=true;
 				GameObject.Find("Item91").GetComponent<MeshRenderer>().enabled=false;
-				iTween.MoveTo(GameObject.Find("Item10"),iTween.Hash("x",-1.158278f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete",string.Empty,"oncompletetarget",this.transform.gameObject));
-				iTween.MoveTo(GameObject.Find("Item11"),iTween.Hash("x",0.09723854f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete",string.Empty,"oncompletetarget",this.transform.gameObject));
+				iTween.MoveTo(GameObject.Find("Item10"),iTween.Hash("x",-1.158278f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete",string.Empty,"oncompletetarget",gameObject));
+				iTween.MoveTo(GameObject.Find("Item11"),iTween.Hash("x",0.09723854f,"islocal",true,"time",2.0f, "easeType", "linear","onComplete",string.Empty,"oncompletetarget",gameObject));
 				// A 0.1 second move is used as a short delay before enableNextTools sends
 				// updateNext.
-				iTween.MoveTo(GameObject.Find("Bg2 (2)"),iTween.Hash("x",-4.650667f,"islocal",true,"time",0.1f, "easeType", "linear","onComplete","enableNextTools","oncompletetarget",this.transform.gameObject));
+				iTween.MoveTo(GameObject.Find("Bg2 (2)"),iTween.Hash("x",-4.650667f,"islocal",true,"time",0.1f, "easeType", "linear","onComplete","enableNextTools","oncompletetarget",gameObject));
 			
 				
 			}
@@ -384,8 +384,8 @@ public class Drag : MonoBehaviour {
 			{
 				isBowlDone=true;
 				GameObject.Find("onBtn").GetComponent<tk2dButton>().enabled=false;
-				GameObject.Find("ButtonsText").gameObject.transform.GetChild(1).GetComponent<MeshRenderer>().enabled=false;
-				GameObject.Find("ButtonsText").gameObject.transform.GetChild(0).GetComponent<MeshRenderer>().enabled=true;
+				GameObject.Find("ButtonsText").transform.GetChild(1).GetComponent<MeshRenderer>().enabled=false;
+				GameObject.Find("ButtonsText").transform.GetChild(0).GetComponent<MeshRenderer>().enabled=true;
 				GameObject.Find("Item133").GetComponent<MeshRenderer>().enabled=false;
 				GameObject.Find("Item12bg").GetComponent<MeshRenderer>().enabled=false;
 				GameObject.Find("next").GetComponent<tk2dButton>().enabled=true;
@@ -430,7 +430,7 @@ else
 				GameObject.Find("Tool").GetComponent<tk2dSprite>().color = new Color(1f,1f,1f,0);
 			GameObject.Find("next").GetComponent<tk2dButton>().enabled=true;
 			GameObject.Find("next").GetComponent<MeshRenderer>().enabled=true;
-			GameObject.Find("Sparks").gameObject.transform.GetChild(0).GetComponent<ParticleSystem>().Play();
+			GameObject.Find("Sparks").transform.GetChild(0).GetComponent<ParticleSystem>().Play();
 			}
 
 	}
@@ -473,7 +473,7 @@ else
 			GameObject.Find("next").GetComponent<tk2dButton>().enabled=true;
 			GameObject.Find("next").GetComponent<MeshRenderer>().enabled=true;
 			// The next button slides in with a bounce over 3 seconds.
-			iTween.MoveTo(GameObject.Find("next"),iTween.Hash("x",2.680884f,"time",3f,"islocal",true,"easeType",iTween.EaseType.easeInOutBounce,"onComplete",string.Empty,"oncompletetarget",this.transform.gameObject));
+			iTween.MoveTo(GameObject.Find("next"),iTween.Hash("x",2.680884f,"time",3f,"islocal",true,"easeType",iTween.EaseType.easeInOutBounce,"onComplete",string.Empty,"oncompletetarget",gameObject));
 		}
 	}
 }

@@ -186,7 +186,7 @@ public class FlavourPouring : MonoBehaviour {
 	}
 	void emitSpark(){
 		int rn = Random.Range(0,3);
-		GameObject.Find("Sparks").gameObject.transform.GetChild(rn).GetComponent<ParticleSystem>().Play();
+		GameObject.Find("Sparks").transform.GetChild(rn).GetComponent<ParticleSystem>().Play();
 	}
 	
 	

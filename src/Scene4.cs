@@ -30,10 +30,10 @@ public class Scene4 : MonoBehaviour
 		thisAudio = GetComponent<AudioSource> ();
 		// candyShapeSelected is 1-based, so a value of 3 enables and skins child index 2 of
 		// CandiesSelection.
-		GameObject.Find("CandiesSelection").gameObject.transform.GetChild(GameManager.Instance.candyShapeSelected-1).GetComponent<MeshRenderer>().enabled=true;
+		GameObject.Find("CandiesSelection").transform.GetChild(GameManager.Instance.candyShapeSelected-1).GetComponent<MeshRenderer>().enabled=true;
 		// Sprite names combine the candy and the flavour, e.g. candy "lolly" and flavour 2 give
 		// "lolly (2)".
-		GameObject.Find("CandiesSelection").gameObject.transform.GetChild(GameManager.Instance.candyShapeSelected-1).GetComponent<tk2dSprite>().SetSprite(GameManager.Instance.CandySelected+" ("+GameManager.Instance.selectedFlavour+")");
+		GameObject.Find("CandiesSelection").transform.GetChild(GameManager.Instance.candyShapeSelected-1).GetComponent<tk2dSprite>().SetSprite(GameManager.Instance.CandySelected+" ("+GameManager.Instance.selectedFlavour+")");
 		GameObject.Find("next").GetComponent<tk2dButton>().enabled=false;
 		GameObject.Find("next").GetComponent<MeshRenderer>().enabled=false;
 		GameManager.Instance.Arrcount=8;
@@ -305,13 +305,13 @@ public class Scene4 : MonoBehaviour
 	/// <summary>
 	/// /scale up efeect on when particular objecta pressed or ; selected
 	/// </summary>
-	private System.Collections.IEnumerator scaleUpEffect(){
+	private IEnumerator scaleUpEffect(){
 		for(int i=0;i<dialgues.Length;i++){
 			if(dialgues[i]!=null){
 		
 		for(int k=0;k<dialgues[i].transform.childCount;k++){
-			float x=dialgues[i].transform.GetChild(k).gameObject.transform.localScale.x;
-			float y=dialgues[i].transform.GetChild(k).gameObject.transform.localScale.y;
+			float x=dialgues[i].transform.GetChild(k).localScale.x;
+			float y=dialgues[i].transform.GetChild(k).localScale.y;
 			if(k!=0){
 				iTween.ScaleTo(dialgues[i].transform.GetChild(k).gameObject,iTween.Hash("x",x+0.1f,"y",y+0.1f,"easeType",iTween.EaseType.easeInBounce,"time",0.1f));
 				yield return new WaitForSeconds(0.2f);
@@ -572,7 +572,7 @@ public class Scene4 : MonoBehaviour
 		// The int overload excludes the upper bound, so k is 0, 1 or 2, and Sparks must have at
 		// least three children.
 		int k = UnityEngine.Random.Range (0, 3);
-			GameObject.Find ("Sparks").gameObject.transform.GetChild(k).GetComponent<ParticleSystem>().Play();
+			GameObject.Find ("Sparks").transform.GetChild(k).GetComponent<ParticleSystem>().Play();
 
 	}
 	/// <summary>
