@@ -175,8 +175,6 @@ public class Drag : MonoBehaviour {
 			// value stops growing past 1.7, so only the window 1.6 to 1.7 reaches this branch.
 			if(value<2.5f && value>1.6f){
 				obj.GetComponent<tk2dSprite>().color=new Color(1f,1f,1f,value);	
-				obj.GetComponent<tk2dSprite>().color=new Color(1f,1f,1f,value);	
-				obj.GetComponent<tk2dSprite>().color=new Color(1f,1f,1f,value);	
 				obj.GetComponent<tk2dSprite>().SetSprite("cooking (7)");
 			}
 		}

@@ -303,7 +303,7 @@ public class Scene4 : MonoBehaviour
 
 	}
 	/// <summary>
-	/// /scale up efeect on when particular objecta pressed or ; selected
+	/// In every dialogue, each child after the first swells a little and settles back, one after another.
 	/// </summary>
 	private IEnumerator scaleUpEffect(){
 		for(int i=0;i<dialgues.Length;i++){
