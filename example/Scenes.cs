@@ -46,7 +46,7 @@ public static class Scenes {
 		GameObject scene = make("Scene", null, 0, 0, typeof(AudioSource));
 		Scene4 scene4 = scene.AddComponent<Scene4>();
 		scene4.dialgues = new GameObject[5];
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < scene4.dialgues.Length; i++) {
 			scene4.dialgues[i] = make("Dialogue (" + (i + 1) + ")", null, -0.32f, 9.49f);
 		}
 		scene4.bakingBg = make("bakingBg", null, 0, 0);

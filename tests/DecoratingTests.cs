@@ -171,7 +171,7 @@ public class DecoratingTests : GameTest {
 		Player.click(scene.capimage);
 		Assert.True(File.Exists("frame dumps/000000.png") && File.Exists("frame dumps/000001.png"));
 		Png png = Png.Open(File.ReadAllBytes(Application.dataPath + "/screen2.png"));
-		Assert.Equal(new[] { 1024, 768 }, new[] { png.Width, png.Height });
+		Assert.Equal(new[] { Screen.width, Screen.height }, new[] { png.Width, png.Height });
 		Assert.Empty(Application.openedURLs);
 		PlayerLoop.Run(2);
 		Assert.Contains(Application.persistentDataPath, Application.openedURLs);
