@@ -535,8 +535,8 @@ public class Scene4 : MonoBehaviour
 		Application.OpenURL(Application.persistentDataPath);
 	}
 	
-	private void SocialActionFinished(Soomla.Profile.Provider provider, Soomla.Profile.SocialActionType action, string debug){
-		Debug.Log ("SocialActionFinished : " + debug);
+	private void SocialActionFinished(Soomla.Profile.Provider provider, Soomla.Profile.SocialActionType action, string payload){
+		Debug.Log ("SocialActionFinished : " + payload);
 		fbbtn.SetActive(true);
 		screenshotBtn.SetActive(true);
 		finalSceneEatBtn.SetActive(true);
@@ -544,27 +544,27 @@ public class Scene4 : MonoBehaviour
 		AndroidDialogAndToastBinding.instance.toastLong ("Your Post has been Shared on FACEBOOK");
 	}
 	
-	private void SocialActionFailed(Soomla.Profile.Provider provider, Soomla.Profile.SocialActionType action, string debug, string debug2){
-		Debug.Log ("SocialActionFailed : " + debug + " & " + debug2);
+	private void SocialActionFailed(Soomla.Profile.Provider provider, Soomla.Profile.SocialActionType action, string message, string payload){
+		Debug.Log ("SocialActionFailed : " + message + " & " + payload);
 		fbbtn.SetActive(true);
 		screenshotBtn.SetActive(true);
 		finalSceneEatBtn.SetActive(true);
 		replaybtn.SetActive(true);
 	}
 	
-	private void SocialActionStarted(Soomla.Profile.Provider provider, Soomla.Profile.SocialActionType action, string debug){
-		Debug.Log ("SocialActionStarted : " + debug);
+	private void SocialActionStarted(Soomla.Profile.Provider provider, Soomla.Profile.SocialActionType action, string payload){
+		Debug.Log ("SocialActionStarted : " + payload);
 	}
 	
-	private void SocialActionCancelled(Soomla.Profile.Provider provider, Soomla.Profile.SocialActionType action, string debug){
-		Debug.Log ("SocialActionCancelled : " + debug);
+	private void SocialActionCancelled(Soomla.Profile.Provider provider, Soomla.Profile.SocialActionType action, string payload){
+		Debug.Log ("SocialActionCancelled : " + payload);
 		fbbtn.SetActive(true);
 		screenshotBtn.SetActive(true);
 		finalSceneEatBtn.SetActive(true);
 		replaybtn.SetActive(true);
 	}
 	
-	private void onLoginFinished(Soomla.Profile.UserProfile userProfileJson, string payload){
+	private void onLoginFinished(Soomla.Profile.UserProfile userProfile, string payload){
 		Soomla.Profile.SoomlaProfile.UploadCurrentScreenShot (this, Soomla.Profile.Provider.FACEBOOK, "Candy Store", "Let’s wake your inner crazy chef and make some sweet delicious candies in your very own kitchen and calm down your kitchen fever. click here  https://store.example/candy-store", "");
 	}
 
